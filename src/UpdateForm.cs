@@ -58,7 +58,7 @@ namespace Update
             {
                 for (int i = 0; i < fileUrlList.Count; i++)
                 {
-                    currentLength = 1;//已下载的文件大小
+                    currentLength = 0;//已下载的文件大小
                     string url = fileUrlList[i];
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                     WebResponse response = request.GetResponse();
