@@ -187,7 +187,7 @@ namespace Update
 
         private void UpdateForm_FormClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            
+            e.Cancel = isDownLoading;
         }
     }
 

@@ -90,6 +90,21 @@ namespace Update.Tests
         }
 
         [Fact]
+        public void CannotBeClosedWhileDownloading()
+        {
+            server.Hold.Reset();
+            UpdateForm form = Start(server.Url + "big.bin");
+            PumpUntil(() => Text(form, "lbl_Status") == "正在下载...请稍等");
+
+            form.Close();
+            Assert.False(form.IsDisposed);
+            server.Hold.Set();
+            PumpUntil(() => Text(form, "lbl_Status") == "完成更新");
+            form.Close();
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
         public void WithoutArgumentsEndsAtOnce()
         {
             using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(UpdateForm).Assembly.Location + "\"") { UseShellExecute = false }))
