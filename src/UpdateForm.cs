@@ -45,6 +45,7 @@ namespace Update
         void goToUpdate()
         {
             directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName) + "\\";
+            CreateHandle();//下载线程用 BeginInvoke 更新界面，须先有窗口句柄
 
             new Thread(updateEachFile){ IsBackground = true, Name = "Update" }.Start();
         }

@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Update;
 using Xunit;
 
 namespace Update.Tests
@@ -80,13 +79,16 @@ namespace Update.Tests
         public void FailedDownloadShowsTheErrorThenCloses()
         {
             UpdateForm form = Start(server.Url + "missing.bin");
+            bool enabledOnClosing = false;
+            form.Closing += (sender, e) => enabledOnClosing = form.Controls["btn_Complete"].Enabled;
             PumpUntil(() => Text(form, "lbl_Status") == "更新失败");
-            Assert.True(form.Controls["btn_Complete"].Enabled);
 
             Form box = null;
             PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提示信息")) != null);
             box.Invoke((MethodInvoker)box.Close);
             PumpUntil(() => form.IsDisposed);
+            // read on closing: while the message box is open, Mono disables the form and so the button
+            Assert.True(enabledOnClosing);
         }
 
         [Fact]
