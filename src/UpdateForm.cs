@@ -55,6 +55,8 @@ namespace Update
         /// </summary>
         void updateEachFile()
         {
+            Stream stream = null;//失败时在 catch 中关闭
+            FileStream fs = null;
             try
             {
                 for (int i = 0; i < fileUrlList.Count; i++)
@@ -88,7 +90,7 @@ namespace Update
                         lbl_Status.Text = "正在下载...请稍等";
                     });
 
-                    Stream stream = response.GetResponseStream();
+                    stream = response.GetResponseStream();
 
                     while (true)
                     {
@@ -103,7 +105,7 @@ namespace Update
                         }
                     }
 
-                    FileStream fs = new FileStream(directory + fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    fs = new FileStream(directory + fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                     byte[] buffer = new byte[25600];
                     int count = stream.Read(buffer, 0, buffer.Length);
                     currentLength += count;
@@ -115,8 +117,12 @@ namespace Update
                         currentLength += count;
                         this.Invoke((ThreadStart)delegate
                         {
-                            UpdateStatus(percent * currentLength / contentLength);
+                            UpdateStatus(percent * currentLength / Math.Max(contentLength, currentLength));//无 Content-Length 时 contentLength 为 0
                         });
+                    }
+                    if (currentLength < contentLength)
+                    {
+                        throw new IOException("连接已断开，文件未下载完整");
                     }
                     stream.Close();
                     fs.Close();
@@ -130,6 +136,8 @@ namespace Update
             }
             catch (Exception ex)
             {
+                fs?.Close();
+                stream?.Close();
                 isDownLoading = false;
                 this.BeginInvoke((ThreadStart)delegate
                 {

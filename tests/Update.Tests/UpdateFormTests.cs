@@ -75,16 +75,28 @@ namespace Update.Tests
             PumpUntil(() => form.IsDisposed && File.Exists(Path.Combine(directory, "started.txt")));
         }
 
-        [Fact]
-        public void FailedDownloadShowsTheErrorThenCloses()
+        [Theory]
+        [InlineData("missing.bin")]
+        [InlineData("cut/big.bin")]
+        public void FailedDownloadShowsTheErrorThenCloses(string path)
         {
-            UpdateForm form = Start(server.Url + "missing.bin");
+            UpdateForm form = Start(server.Url + path);
             bool enabledOnClosing = false;
             form.Closing += (sender, e) => enabledOnClosing = form.Controls["btn_Complete"].Enabled;
             PumpUntil(() => Text(form, "lbl_Status") == "更新失败");
 
             Form box = null;
-            PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提示信息")) != null);
+            PumpUntil(() =>
+            {
+                try
+                {
+                    return (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提示信息")) != null;
+                }
+                catch (InvalidOperationException)
+                {
+                    return false; // the box adds itself to OpenForms from the download thread
+                }
+            });
             box.Invoke((MethodInvoker)box.Close);
             PumpUntil(() => form.IsDisposed);
             // read on closing: while the message box is open, Mono disables the form and so the button
@@ -121,6 +133,7 @@ namespace Update.Tests
 
     /// <summary>
     /// Serves the given files on 127.0.0.1 and answers 404 for any other path; while Hold is reset it stops after the first byte.
+    /// Under cut/ it drops the connection after the first byte.
     /// </summary>
     sealed class FileServer : IDisposable
     {
@@ -155,12 +168,19 @@ namespace Update.Tests
                     return;
                 }
                 byte[] bytes;
-                if (files.TryGetValue(context.Request.Url.AbsolutePath.TrimStart('/'), out bytes))
+                string path = context.Request.Url.AbsolutePath.TrimStart('/');
+                bool cut = path.StartsWith("cut/");
+                if (files.TryGetValue(cut ? path.Substring(4) : path, out bytes))
                 {
                     context.Response.ContentLength64 = bytes.Length;
                     context.Response.OutputStream.Write(bytes, 0, 1);
                     context.Response.OutputStream.Flush();
                     Hold.WaitOne();
+                    if (cut)
+                    {
+                        context.Response.Abort();
+                        continue;
+                    }
                     context.Response.OutputStream.Write(bytes, 1, bytes.Length - 1);
                 }
                 else
