@@ -31,14 +31,14 @@ namespace Update
         {
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.btn_Complete = new System.Windows.Forms.Button();
-            this.lable2 = new System.Windows.Forms.Label();
+            this.lbl_CurrentSizeTitle = new System.Windows.Forms.Label();
             this.lbl_Percent = new System.Windows.Forms.Label();
-            this.lable1 = new System.Windows.Forms.Label();
+            this.lbl_SizeTitle = new System.Windows.Forms.Label();
             this.lbl_Size = new System.Windows.Forms.Label();
             this.lbl_CurrentSize = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lbl_Status = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lbl_FileNameTitle = new System.Windows.Forms.Label();
             this.file_name = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
@@ -52,12 +52,12 @@ namespace Update
             this.btn_Complete.Text = "完成";
             this.btn_Complete.Click += new System.EventHandler(this.btn_Complete_Click);
             // 
-            // lable2
+            // lbl_CurrentSizeTitle
             // 
-            this.lable2.Location = new System.Drawing.Point(39, 124);
-            this.lable2.Name = "lable2";
-            this.lable2.Size = new System.Drawing.Size(100, 20);
-            this.lable2.Text = "已下载：";
+            this.lbl_CurrentSizeTitle.Location = new System.Drawing.Point(39, 124);
+            this.lbl_CurrentSizeTitle.Name = "lbl_CurrentSizeTitle";
+            this.lbl_CurrentSizeTitle.Size = new System.Drawing.Size(100, 20);
+            this.lbl_CurrentSizeTitle.Text = "已下载：";
             // 
             // lbl_Percent
             // 
@@ -66,12 +66,12 @@ namespace Update
             this.lbl_Percent.Size = new System.Drawing.Size(65, 20);
             this.lbl_Percent.Text = "0%";
             // 
-            // lable1
+            // lbl_SizeTitle
             // 
-            this.lable1.Location = new System.Drawing.Point(35, 92);
-            this.lable1.Name = "lable1";
-            this.lable1.Size = new System.Drawing.Size(73, 20);
-            this.lable1.Text = "文件大小：";
+            this.lbl_SizeTitle.Location = new System.Drawing.Point(35, 92);
+            this.lbl_SizeTitle.Name = "lbl_SizeTitle";
+            this.lbl_SizeTitle.Size = new System.Drawing.Size(73, 20);
+            this.lbl_SizeTitle.Text = "文件大小：";
             // 
             // lbl_Size
             // 
@@ -97,12 +97,12 @@ namespace Update
             this.lbl_Status.Name = "lbl_Status";
             this.lbl_Status.Size = new System.Drawing.Size(242, 20);
             // 
-            // label1
+            // lbl_FileNameTitle
             // 
-            this.label1.Location = new System.Drawing.Point(39, 59);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(73, 20);
-            this.label1.Text = "文件名：";
+            this.lbl_FileNameTitle.Location = new System.Drawing.Point(39, 59);
+            this.lbl_FileNameTitle.Name = "lbl_FileNameTitle";
+            this.lbl_FileNameTitle.Size = new System.Drawing.Size(73, 20);
+            this.lbl_FileNameTitle.Text = "文件名：";
             // 
             // file_name
             // 
@@ -118,14 +118,14 @@ namespace Update
             this.ClientSize = new System.Drawing.Size(318, 270);
             this.ControlBox = false;
             this.Controls.Add(this.file_name);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lbl_FileNameTitle);
             this.Controls.Add(this.lbl_Status);
             this.Controls.Add(this.progressBar1);
             this.Controls.Add(this.lbl_CurrentSize);
             this.Controls.Add(this.lbl_Size);
-            this.Controls.Add(this.lable1);
+            this.Controls.Add(this.lbl_SizeTitle);
             this.Controls.Add(this.lbl_Percent);
-            this.Controls.Add(this.lable2);
+            this.Controls.Add(this.lbl_CurrentSizeTitle);
             this.Controls.Add(this.btn_Complete);
             this.Name = "UpdateForm";
             this.Text = "自动更新";
@@ -138,14 +138,14 @@ namespace Update
 
         private System.Windows.Forms.MainMenu mainMenu1;
         private System.Windows.Forms.Button btn_Complete;
-        private System.Windows.Forms.Label lable2;
+        private System.Windows.Forms.Label lbl_CurrentSizeTitle;
         private System.Windows.Forms.Label lbl_Percent;
-        private System.Windows.Forms.Label lable1;
+        private System.Windows.Forms.Label lbl_SizeTitle;
         private System.Windows.Forms.Label lbl_Size;
         private System.Windows.Forms.Label lbl_CurrentSize;
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.Label lbl_Status;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lbl_FileNameTitle;
         private System.Windows.Forms.Label file_name;
     }
 }
