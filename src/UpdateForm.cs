@@ -16,7 +16,7 @@ namespace Update
         List<string> fileUrlList = new List<string>();
         long contentLength;//下载文件总长度
         long currentLength;//当前下载文件长度
-        long percent = 100;//用于计算百分比
+        long fullPercent = 100;//用于计算百分比
         bool isDownLoading;
         string startPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName) + "\\RalvodorPDA.exe";
         string directory = string.Empty; //文件目录
@@ -117,7 +117,7 @@ namespace Update
                         currentLength += count;
                         this.Invoke((ThreadStart)delegate
                         {
-                            UpdateStatus(percent * currentLength / Math.Max(contentLength, currentLength));//无 Content-Length 时 contentLength 为 0
+                            UpdateStatus(fullPercent * currentLength / Math.Max(contentLength, currentLength));//无 Content-Length 时 contentLength 为 0
                         });
                     }
                     if (currentLength < contentLength)
@@ -161,7 +161,7 @@ namespace Update
         /// </summary>
         void UpdateStatus(long percent)
         {
-            progressBar1.Value = Convert.ToInt32(Math.Min(percent, 100));
+            progressBar1.Value = Convert.ToInt32(Math.Min(percent, fullPercent));
             lbl_Percent.Text = percent + "%";
             string size = string.Empty;
             if (currentLength > 1024 * 1024)
