@@ -129,7 +129,7 @@ namespace Update
             this.Controls.Add(this.btn_Complete);
             this.Name = "UpdateForm";
             this.Text = "自动更新";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.UpdateForm_FormClosing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.UpdateForm_Closing);
             this.ResumeLayout(false);
 
         }

@@ -194,7 +194,7 @@ namespace Update
             this.Close();
         }
 
-        private void UpdateForm_FormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void UpdateForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             e.Cancel = isDownLoading;
         }
